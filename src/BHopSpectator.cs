@@ -37,6 +37,7 @@ public class BHopSpectator: Photon.MonoBehaviour {
 		SceneManager.activeSceneChanged -= OnSceneWasChanged;
 	}
 	public void Start() {
+		admob_Manager = GetComponent(typeof(AdMobManager)) as AdMobManager;
 		// Every client holds a copy of each spectator, so only the owner's copy turns on its
 		// camera and audio listener.
 		if (photonView.isMine) {

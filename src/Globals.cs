@@ -72,6 +72,28 @@ public class Globals : MonoBehaviour{
         }
         #endregion
 
+        #region INVENTORY
+        // A new install holds the default knife and gloves (id 1) in slot 0, equipped.
+        if (!PlayerPrefs.HasKey("knives_slotsID")){
+            PlayerPrefsX.SetIntArray("knives_slotsID", new int[50]{1,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0});
+        }
+        if (!PlayerPrefs.HasKey("gloves_slotsID")){
+            PlayerPrefsX.SetIntArray("gloves_slotsID", new int[50]{1,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0});
+        }
+        if (!PlayerPrefs.HasKey("invKnives_count")){
+            PlayerPrefs.SetInt("invKnives_count", 1);
+        }
+        if (!PlayerPrefs.HasKey("invGloves_count")){
+            PlayerPrefs.SetInt("invGloves_count", 1);
+        }
+        if (!PlayerPrefs.HasKey("curr_invID")){
+            PlayerPrefs.SetInt("curr_invID", 1);
+        }
+        if (!PlayerPrefs.HasKey("curr_invIDGloves")){
+            PlayerPrefs.SetInt("curr_invIDGloves", 1);
+        }
+        #endregion
+
         points = PlayerPrefs.GetInt ("bpoints");
 
         CasesI_count = PlayerPrefs.GetInt("CasesI_count");

@@ -9,6 +9,7 @@ public class chatOn : MonoBehaviour
 
 void Start()
 {
+Globals.Start();
 Screen.autorotateToPortrait = false;
 Screen.autorotateToPortraitUpsideDown = false;
 Screen.autorotateToLandscapeLeft = true;
