@@ -50,7 +50,9 @@ public static class Host
 				return "ok";
 			case "show": return w.Length > 1 ? Show(Find(line.Substring(5))) : Show();
 		}
-		// "<path> <method> [arg]": the path may hold spaces, so each split is tried.
+		// "<path> <method> [arg]": the path may hold spaces, so each split is tried. A purchase's
+		// result comes from the store, which answers unpaid here, never from the screen.
+		if (w.Any(x => x.StartsWith("addCash_") || x == "subscribeSuccess")) return "unpaid: a purchase result comes from the store";
 		for (int i = 1; i < w.Length; i++)
 		{
 			GameObject g = GameObject.Find(string.Join(" ", w.Take(i)));

@@ -103,7 +103,8 @@ public class JobTests : GameTest
 		Run("NoAdsHandler subscribeFailed");
 		Assert.False(Globals.noAds);
 		Assert.True(Active("menuCanvas/removeads2") && !Active("menuCanvas/restore2"));
-		Run("NoAdsHandler subscribeSuccess");
+		Assert.StartsWith("unpaid", Host.Run("NoAdsHandler subscribeSuccess"));
+		Get<NoAdsHandler>("NoAdsHandler").subscribeSuccess();
 		Assert.True(Globals.noAds);
 		Assert.True(Active("menuCanvas/restore3") && !Active("menuCanvas/removeads3"));
 		Assert.True(Get<Button>("menuCanvas/subscription_panel/accept").interactable);
