@@ -33,7 +33,8 @@ public class ChatNewGui : MonoBehaviour, IChatClientListener
 			chatClient.Disconnect();
 			chatClient = null;
 		}
-		foreach (GameObject sel in selectors) {
+		foreach (GameObject sel in selectors)
+		{
 			Destroy(sel);
 		}
 		selectors.Clear();

@@ -74,11 +74,13 @@ public class Globals : MonoBehaviour{
 
         #region INVENTORY
         // A new install holds the default knife and gloves (id 1) in slot 0, equipped.
+        int[] default_slots = new int[50];
+        default_slots[0] = 1;
         if (!PlayerPrefs.HasKey("knives_slotsID")){
-            PlayerPrefsX.SetIntArray("knives_slotsID", new int[50]{1,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0});
+            PlayerPrefsX.SetIntArray("knives_slotsID", default_slots);
         }
         if (!PlayerPrefs.HasKey("gloves_slotsID")){
-            PlayerPrefsX.SetIntArray("gloves_slotsID", new int[50]{1,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0});
+            PlayerPrefsX.SetIntArray("gloves_slotsID", default_slots);
         }
         if (!PlayerPrefs.HasKey("invKnives_count")){
             PlayerPrefs.SetInt("invKnives_count", 1);
