@@ -46,6 +46,7 @@ public class JobTests : GameTest
 	public void OpeningACaseSpendsItAndGrantsTheItemUnderTheLine()
 	{
 		StartGame();
+		Assert.Equal("knife_default", Get<Image>("menuCanvas/knives/slot0/image").sprite.name);
 		int points = Globals.points;
 		Run("CaseManager selectSlot 0", "CaseManager openCase");
 		Assert.Equal(0, PlayerPrefs.GetInt("CasesI_count"));

@@ -74,13 +74,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public float mass = 1f;
 		internal List<Collider> contacts = new List<Collider>();
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			float scale = mode == ForceMode.Force || mode == ForceMode.Acceleration ? Physics.step : 1f;
-			if (mode == ForceMode.Force || mode == ForceMode.Impulse) scale /= mass;
 			velocity = velocity + force * scale;
 		}
 	}
@@ -147,7 +145,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		public Vector2 offset;
 	}
 
