@@ -258,7 +258,7 @@ namespace UnityEngine
 				for (int i = 0; i < a.Length; i++) copy.SetValue(Map(a.GetValue(i), map), i);
 				return copy;
 			}
-			if (v == null || v is string || v.GetType().IsValueType || !v.GetType().IsSerializable) return v;
+			if (v == null || v is string || v.GetType().IsValueType || !v.GetType().IsDefined(typeof(SerializableAttribute), false)) return v;
 			mapped = Activator.CreateInstance(v.GetType(), true);
 			CopyFields(v, mapped, v.GetType(), map);
 			return mapped;
