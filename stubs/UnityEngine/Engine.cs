@@ -108,13 +108,15 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Live()) if (g.activeInHierarchy) SendMessage(g, message, args);
 		}
+		// Start goes to the behaviours not started yet; the other frame messages to the started ones.
 		static void Each(string message)
 		{
+			bool start = message == "Start";
 			foreach (GameObject g in Live())
 				foreach (Component c in g.components.ToList())
 				{
 					Behaviour b = c as Behaviour;
-					if (b && b.enabled && b.started && g.activeInHierarchy) Send(b, message);
+					if (b && b.enabled && b.started != start && g.activeInHierarchy) { b.started = true; Send(b, message); }
 				}
 		}
 
@@ -123,12 +125,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.deltaTime = dt * Time.timeScale;
-			foreach (GameObject g in Live())
-				foreach (Component c in g.components.ToList())
-				{
-					Behaviour b = c as Behaviour;
-					if (b && b.enabled && !b.started && g.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-				}
+			Each("Start");
 			float frameDelta = Time.deltaTime;
 			for (fixedTime += frameDelta; fixedTime >= Physics.step; fixedTime -= Physics.step)
 			{
