@@ -250,6 +250,8 @@ public static class Scenes
 		GameObject canvas = Obj("surfCanvas");
 		Label(canvas, "SecondsText");
 		Box("ramp", new Vector3(0, -0.5f, 40), new Vector3(20, 1, 100));
+		Box("Finish", new Vector3(0, 2, 89), new Vector3(20, 4, 1), "Finish");
+		Box("deadly_floor", new Vector3(0, -10, 40), new Vector3(1000, 1, 1000), "Deadly");
 		BoxCollider body = Box("surfer", new Vector3(0, 1.5f, 0), new Vector3(1, 2, 1));
 		body.gameObject.AddComponent<Rigidbody>();
 		SurfController sc = body.gameObject.AddComponent<SurfController>();

@@ -477,7 +477,7 @@ public class BHopController : Photon.MonoBehaviour {
 
 			/* --- Record's Changer --- */
 
-			if (PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name) > Globals.Time) {
+			if (PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name + (Globals.isSpeedrun ? "_speed" : "")) > Globals.Time) {
 				if (!Globals.isSpeedrun)
 				{
 					PlayerPrefs.SetFloat(SceneManager.GetActiveScene().name, (float)Math.Round(Globals.Time, 2));
@@ -490,7 +490,7 @@ public class BHopController : Photon.MonoBehaviour {
 			// A stored value of 0 means the map has never been finished, since
 			// PlayerPrefs.GetFloat returns 0 for a missing key. It is written here because the
 			// record check above can never pass against 0.
-			if (PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name) == 0) { 
+			if (PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name + (Globals.isSpeedrun ? "_speed" : "")) == 0) { 
 				if (!Globals.isSpeedrun)
 				{
 					PlayerPrefs.SetFloat(SceneManager.GetActiveScene().name, (float)Math.Round(Globals.Time, 2));
@@ -502,9 +502,7 @@ public class BHopController : Photon.MonoBehaviour {
 			}
 
 			yourtimeUI.text = secondsText.text;
-			// Always shows the plain scene key, so in speedrun mode this is the normal best time,
-			// not the "_speed" one.
-			besttimeUI.text = PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name).ToString() + " s";
+			besttimeUI.text = PlayerPrefs.GetFloat(SceneManager.GetActiveScene().name + (Globals.isSpeedrun ? "_speed" : "")).ToString() + " s";
 
 			PlayerPrefs.Save();
 

@@ -86,8 +86,10 @@ public class SurfController : MonoBehaviour
 		Time.timeScale = 0f;
     }
 
-    void OnControllerColliderHit(ControllerColliderHit hit)
+    void OnCollisionEnter(Collision hit)
     {
+        GetComponent<Rigidbody>().useGravity = false;
+        Debug.Log("enter");
         if (hit.collider.CompareTag("Deadly"))
         {
             Dead();
@@ -133,12 +135,6 @@ public class SurfController : MonoBehaviour
     public void rightStrafeOff()
     {
         rightBtn = false;
-    }
-
-    void OnCollisionEnter()
-    {
-        GetComponent<Rigidbody>().useGravity = false;
-        Debug.Log("enter");
     }
 
     void OnCollisionStay()

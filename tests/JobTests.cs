@@ -338,17 +338,30 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void SurfStartsOnTouchTurnsAndTimes()
+	public void SurfStartsOnTouchTimesAndFinishes()
 	{
 		StartGame();
 		Run("multiplayerManager playOffline surf_ski", "wait 0.2");
 		Assert.True(Active("surfCanvas/startText"));
 		Assert.Equal(0f, Time.timeScale);
-		Run("surfer AddTouch", "surfer rightStrafeOn", "wait 1");
+		Run("surfer AddTouch", "wait 1");
 		Assert.False(Active("surfCanvas/startText"));
 		Assert.InRange(Globals.Time, 0.95f, 1.05f);
-		Assert.True(Host.Find("surfer").transform.eulerAngles.y > 100);
 		Assert.True(float.Parse(Get<Text>("surfCanvas/speed").text) > 6);
+		Wait(2);
+		Assert.True(Active("surfCanvas/finishScreen"));
+		float time = PlayerPrefs.GetFloat("surf_ski");
+		Assert.InRange(time, 1f, 3f);
+		Assert.Equal(time + " s", Get<Text>("surfCanvas/besttime").text);
+	}
+
+	[Fact]
+	public void ASurferTurningOffTheRampDiesOnTheFloor()
+	{
+		StartGame();
+		Run("multiplayerManager playOffline surf_ski", "wait 0.2", "surfer AddTouch", "surfer rightStrafeOn", "wait 3");
+		Assert.True(Host.Find("surfer").transform.position.x > 10);
+		Assert.True(Active("surfCanvas/deadScreen") && !Active("surfCanvas/finishScreen"));
 	}
 
 	[Fact]

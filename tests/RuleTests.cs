@@ -34,6 +34,12 @@ public class RuleTests : GameTest
 		Assert.Equal(99f, PlayerPrefs.GetFloat("bkz_noob"));
 		Assert.InRange(PlayerPrefs.GetFloat("bkz_noob_speed"), 12f, 14f);
 		Assert.DoesNotContain("reported", output.ToString());
+
+		PlayerPrefs.SetFloat("bkz_noob_speed", 5);
+		Run("gameCanvas gameExit", "wait 0.1", "multiplayerManager playSpeedrun bkz_noob", "wait 0.5", "touch 1", "wait 0.1", "touch 0", "wait 14");
+		Assert.True(Globals.Finish);
+		Assert.Equal(5f, PlayerPrefs.GetFloat("bkz_noob_speed"));
+		Assert.Equal("5 s", Get<Text>("gameCanvas/finishScreen/besttime").text);
 	}
 
 	[Fact]

@@ -36,6 +36,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
+	public class Collision
+	{
+		public Collider collider;
+	}
+
 	public class CharacterController : Collider
 	{
 		public float height = 2f, radius = 0.5f;
@@ -126,7 +131,7 @@ namespace UnityEngine
 					if (v[axis] * sign < 0) v[axis] = 0;
 					rb.transform.position = p; rb.velocity = v;
 				}
-				foreach (Collider c in now) Engine.SendMessage(rb.gameObject, rb.contacts.Contains(c) ? "OnCollisionStay" : "OnCollisionEnter");
+				foreach (Collider c in now) Engine.SendMessage(rb.gameObject, rb.contacts.Contains(c) ? "OnCollisionStay" : "OnCollisionEnter", new Collision { collider = c });
 				foreach (Collider c in rb.contacts.Where(c => !now.Contains(c))) Engine.SendMessage(rb.gameObject, "OnCollisionExit");
 				rb.contacts = now;
 			}
