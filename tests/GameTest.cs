@@ -63,10 +63,10 @@ public abstract class GameTest : IDisposable
 		Assert.Equal("menu", Scene);
 	}
 
-	/// <summary>A map started from the menu in a mode, and the racer's first touch.</summary>
+	/// <summary>A map started from the menu in a mode (booting to the menu when elsewhere), and the racer's first touch.</summary>
 	protected static BHopController Race(string mode, string map)
 	{
-		StartGame();
+		if (Scene != "menu") StartGame();
 		Wait(0.1f);
 		Run("multiplayerManager " + mode + " " + map);
 		Wait(0.5f);

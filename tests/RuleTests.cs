@@ -36,7 +36,9 @@ public class RuleTests : GameTest
 		Assert.DoesNotContain("reported", output.ToString());
 
 		PlayerPrefs.SetFloat("bkz_noob_speed", 5);
-		Run("gameCanvas gameExit", "wait 0.1", "multiplayerManager playSpeedrun bkz_noob", "wait 0.5", "touch 1", "wait 0.1", "touch 0", "wait 14");
+		Run("gameCanvas gameExit", "wait 0.1");
+		Race("playSpeedrun", "bkz_noob");
+		Wait(14);
 		Assert.True(Globals.Finish);
 		Assert.Equal(5f, PlayerPrefs.GetFloat("bkz_noob_speed"));
 		Assert.Equal("5 s", Get<Text>("gameCanvas/finishScreen/besttime").text);
