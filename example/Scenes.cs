@@ -227,8 +227,8 @@ public static class Scenes
 		Engine.Prefab(selector);
 		chat.selector_prefab = selector;
 
-		// The course runs along +z: start, checkpoint, sound, lift (found ten seconds after the
-		// level starts), finish; death on the left, a teleport on the right and a deadly floor below.
+		// The course runs along +z: start, checkpoint, sound, lift, finish; death on the left, a
+		// teleport on the right and a deadly floor below.
 		Box("ground", new Vector3(0, -0.5f, 26), new Vector3(11, 1, 56));
 		Box("deadly_floor", new Vector3(0, -10, 26), new Vector3(100, 1, 100), "Deadly");
 		Box("deadly_wall", new Vector3(-5, 2, 26), new Vector3(1, 4, 56), "Deadly");

@@ -33,7 +33,7 @@ public class BHopSpectator: Photon.MonoBehaviour {
 			sendDisconnect(target.GetComponent<PhotonView>().owner);
 		}
 	}
-	void Destroy() {
+	void OnDestroy() {
 		SceneManager.activeSceneChanged -= OnSceneWasChanged;
 	}
 	public void Start() {

@@ -42,7 +42,10 @@ public class Globals : MonoBehaviour{
     public static void resetInfo(){
         PlayerPrefs.DeleteKey ("nickname");
 		PlayerPrefs.DeleteKey ("bpoints");
-		PlayerPrefs.DeleteKey ("cases_count");
+		PlayerPrefs.DeleteKey ("CasesI_count");
+		PlayerPrefs.DeleteKey ("CasesII_count");
+		PlayerPrefs.DeleteKey ("CasesIII_count");
+		PlayerPrefs.DeleteKey ("CasesIV_count");
 	}
 	/// <summary>
 	/// Seeds missing keys first, so a new install starts with one case of each type, then loads

@@ -218,7 +218,7 @@ Globals.status_last = 1;
 
 public void setRespawn(int resp, PhotonView ph_v)
 {
-if(ph_v.isMine)
+if(ph_v && ph_v.isMine)
 {
 // Checkpoints only move forward; touching an earlier one after a later one does nothing.
 if(lastrespID < resp)

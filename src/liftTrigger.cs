@@ -3,10 +3,12 @@ using UnityEngine;
 public class liftTrigger : MonoBehaviour
 {
 public BHopController player;
+float playerGravity;
 
 void Start()
 {
-// Waits ten seconds for the networked local player to spawn before looking it up.
+// Waits ten seconds for the networked local player to spawn before looking it up; an entry into
+// the lift looks it up again while it is missing.
 Invoke("searchForLift", 10f);
 }
 
@@ -18,20 +20,33 @@ player = GameObject.Find("playa_local").GetComponent(typeof(BHopController)) as 
 }
 }
 
-void OnTriggerStay ()
+void OnTriggerEnter (Collider other)
 {
-if(player)
+if(!player)
 {
-// Negative gravity inside the lift volume pushes the player upward; 15 is restored on exit.
+searchForLift();
+}
+if(player && other.gameObject == player.gameObject)
+{
+playerGravity = player.gravity;
+}
+}
+
+void OnTriggerStay (Collider other)
+{
+if(player && other.gameObject == player.gameObject)
+{
+// Negative gravity inside the lift volume pushes the local player upward; their own gravity is
+// restored on exit.
 player.gravity = -1;
 }
 }
 
-void OnTriggerExit ()
+void OnTriggerExit (Collider other)
 {
-if(player)
+if(player && other.gameObject == player.gameObject)
 {
-player.gravity = 15;
+player.gravity = playerGravity;
 }
 }
 }

@@ -17,7 +17,7 @@ public class soundTrigger : MonoBehaviour
 	
 	void OnTriggerEnter (Collider other)
 	{
-		if (other.gameObject.GetComponent<PhotonView>().isMine)
+		if (other.gameObject.GetComponent<PhotonView>() && other.gameObject.GetComponent<PhotonView>().isMine)
 		{
 			if (!isPlayed)
 			{

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -217,6 +218,28 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
+	public void TheLiftLiftsOnlyTheLocalPlayerAndFromItsFirstEntry()
+	{
+		Prefs(settings);
+		BHopController racer = Race("playOffline", "bhop_blocks");
+		// another body resting in the lift, off the racer's line
+		GameObject crate = new GameObject("crate");
+		crate.transform.position = new Vector3(-3, 1, 46);
+		crate.AddComponent<BoxCollider>();
+		crate.AddComponent<Rigidbody>().useGravity = false;
+		// through the teleport, the racer reaches the lift within three seconds of the start
+		Turn("right", 0.5f);
+		float leastGravity = racer.gravity;
+		for (int i = 0; i < 180; i++)
+		{
+			Wait(Host.frame);
+			if (racer.transform.position.z < 44) Assert.Equal(15f, racer.gravity);
+			leastGravity = Math.Min(leastGravity, racer.gravity);
+		}
+		Assert.Equal(-1f, leastGravity);
+	}
+
+	[Fact]
 	public void TuningSlidersSetAndShowTheRacersValues()
 	{
 		Prefs(settings);
@@ -322,6 +345,8 @@ public class JobTests : GameTest
 		Assert.NotNull(Host.Find("playa_local"));
 		Run("gameCanvas gameExit", "wait 0.2");
 		Assert.Equal("menu", Scene);
+		// the spectator, gone, no longer listens for scene changes
+		Assert.Null(typeof(SceneManager).GetField("activeSceneChanged", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 	}
 
 	[Fact]

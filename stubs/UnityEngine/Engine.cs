@@ -188,6 +188,7 @@ namespace UnityEngine
 			if (go.transform.parent != null) go.transform.SetParent(null, false);
 			foreach (GameObject g in Tree(go).ToList())
 			{
+				foreach (Component c in g.components.ToList()) if (c.awoken) Send(c, "OnDestroy");
 				g.destroyed = true;
 				foreach (Component c in g.components) c.destroyed = true;
 				objects.Remove(g);
