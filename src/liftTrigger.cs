@@ -9,10 +9,10 @@ void Start()
 {
 // Waits ten seconds for the networked local player to spawn before looking it up; an entry into
 // the lift looks it up again while it is missing.
-Invoke("searchForLift", 10f);
+Invoke("searchForPlayer", 10f);
 }
 
-void searchForLift()
+void searchForPlayer()
 {
 if(GameObject.Find("playa_local"))
 {
@@ -24,7 +24,7 @@ void OnTriggerEnter (Collider other)
 {
 if(!player)
 {
-searchForLift();
+searchForPlayer();
 }
 if(player && other.gameObject == player.gameObject)
 {
