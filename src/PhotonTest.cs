@@ -23,11 +23,11 @@ public class PhotonTest : MonoBehaviour {
 		ro.isOpen = true;
 		ro.isVisible = true;
 		ro.maxPlayers = 32;
-		TypedLobby sqlLobby = new TypedLobby();
+		TypedLobby typedLobby = new TypedLobby();
 
 		// A random float suffix gives names like "bhop_aeonflux_48213.7". An empty TypedLobby is
 		// the default lobby.
-		PhotonNetwork.CreateRoom ("bhop_aeonflux_" + Random.Range(0, 1000000f).ToString(), ro, sqlLobby);
+		PhotonNetwork.CreateRoom ("bhop_aeonflux_" + Random.Range(0, 1000000f).ToString(), ro, typedLobby);
 	}
 	void OnJoinedRoom(){
 		print ("Joined Room");
