@@ -159,7 +159,7 @@ public class CaseScript : MonoBehaviour{
 
             // The sprite is set on prefabsImages[im] before Instantiate, so the clone copies it
             // only if that Image belongs to prefabs[im].
-            GameObject li = Instantiate(prefabs[im], new Vector2(0, 0), Quaternion.identity) as GameObject;
+            GameObject li = Instantiate(prefabs[im], new Vector2(0, 0), Quaternion.identity);
             li.transform.SetParent(sp.transform);
             li.transform.localScale = new Vector2(1, 1);
             // Appending y keeps the names unique, which the item-change check in Update depends
