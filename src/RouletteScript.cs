@@ -23,8 +23,7 @@ public class RouletteScript : MonoBehaviour
 
 	private void timeCheck()
 	{
-		String str = PlayerPrefs.GetString("PlayDate");
-		DateTime playTime = Convert.ToDateTime(str);
+		DateTime playTime = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"));
 
 		int dayCount = DateTime.Now.Subtract(playTime).Days;
 		if (dayCount >= 1)

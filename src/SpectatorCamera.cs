@@ -63,10 +63,9 @@ public class SpectatorCamera : Photon.MonoBehaviour
 				y = ClampAngle(y, yMinLimit, yMaxLimit);
 
 				Quaternion rotation = Quaternion.Euler(y, x, 0);
-				Vector3 position = new Vector3(0, 0, -distance);
-				Vector3 position2 = rotation * position + target.position;
+				Vector3 position = rotation * new Vector3(0, 0, -distance) + target.position;
 	            
-	            transform.position = Vector3.Lerp(transform.position, position2, cameraSpeed * Time.deltaTime);
+	            transform.position = Vector3.Lerp(transform.position, position, cameraSpeed * Time.deltaTime);
 	            transform.rotation = rotation;
 			}
 		}
