@@ -11,7 +11,7 @@ public class authManager : MonoBehaviour
 
 private bool haveAuth;
 /// <summary>
-/// Unused in the shown code.
+/// Unused.
 /// </summary>
 private static Action<bool> fx;
 void Awake()
