@@ -58,7 +58,7 @@ public static class Host
 			GameObject g = GameObject.Find(string.Join(" ", w.Take(i)));
 			if (g == null) continue;
 			string arg = string.Join(" ", w.Skip(i + 1));
-			int called = 0;
+			List<Action> calls = new List<Action>();
 			foreach (MonoBehaviour b in g.GetComponents<MonoBehaviour>())
 			{
 				MethodInfo m = b.GetType().GetMethods().FirstOrDefault(x => x.Name == w[i] && x.GetParameters().Length <= 1);
@@ -66,10 +66,12 @@ public static class Host
 				ParameterInfo[] ps = m.GetParameters();
 				object[] a = ps.Length == 0 ? new object[0] : new[] { ps[0].ParameterType == typeof(PointerEventData) ? new PointerEventData()
 					: Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) };
-				try { m.Invoke(b, a); } catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
-				called++;
+				calls.Add(() => { try { m.Invoke(b, a); } catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); } });
 			}
-			if (called > 0) return "ok";
+			if (calls.Count == 0) continue;
+			// As a click: inside the next frame, before its Update messages.
+			Engine.Frame(frame, () => calls.ForEach(c => c()));
+			return "ok";
 		}
 		return "no such command, object or method: " + line;
 	}

@@ -74,6 +74,13 @@ public abstract class GameTest : IDisposable
 		return Get<BHopController>("playa_local");
 	}
 
+	/// <summary>A spot a typed call set, seen after the rest of that call's frame: at most the racer's
+	/// speed and a jump's 5.2 upwards for 1/60 s away.</summary>
+	protected static void OneFrameFrom(Vector3 spot, BHopController racer)
+	{
+		Assert.InRange((racer.transform.position - spot).magnitude, 0f, (racer.speed + 5.2f) * Host.frame);
+	}
+
 	/// <summary>Holds one turn button: left or right.</summary>
 	protected static void Turn(string side, float seconds)
 	{

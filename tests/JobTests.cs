@@ -164,6 +164,10 @@ public class JobTests : GameTest
 		Assert.Equal(points + 125, Globals.points);
 		Run("gameCanvas openRecords");
 		Assert.Matches("leaderboard YOUR_LEADERBOARD_ID_bhop_aeonflux: 1[234][0-9]{3}\n", output.ToString());
+		Run("gameCanvas gameExit", "wait 1");
+		Assert.Equal("menu", Scene);
+		Assert.Equal(points + 125, Globals.points);
+		Assert.Single(output.ToString().Split("\n"), l => l.Contains(" reported to "));
 	}
 
 	[Fact]
@@ -177,7 +181,7 @@ public class JobTests : GameTest
 		Assert.True(Active("gameCanvas/deadScreen"));
 		Assert.True(Active("CanvasChat/chat_panel"));
 		Run("gameCanvas playerRespawn");
-		Assert.Equal(new Vector3(0, 1, 0), racer.transform.position);
+		OneFrameFrom(new Vector3(0, 1, 0), racer);
 		Assert.False(Active("gameCanvas/deadScreen"));
 		Assert.Equal(1f, Time.timeScale);
 	}

@@ -80,9 +80,9 @@ public class RuleTests : GameTest
 		Turn("left", 0.5f);
 		Wait(2);
 		Run("gameCanvas playerRespawn");
-		Assert.Equal(new Vector3(0, 1, 6), racer.transform.position);
+		OneFrameFrom(new Vector3(0, 1, 6), racer);
 		Run("gameCanvas gameRestart");
-		Assert.Equal(new Vector3(0, 1, 0), racer.transform.position);
+		OneFrameFrom(new Vector3(0, 1, 0), racer);
 		Assert.Equal(0, gm.lastrespID);
 	}
 

@@ -120,8 +120,8 @@ namespace UnityEngine
 				}
 		}
 
-		/// <summary>One frame of dt seconds, in Unity's order.</summary>
-		public static void Frame(float dt)
+		/// <summary>One frame of dt seconds, in Unity's order; a click runs just before the Update messages.</summary>
+		public static void Frame(float dt, Action click = null)
 		{
 			frameCount++;
 			Time.deltaTime = dt * Time.timeScale;
@@ -135,6 +135,7 @@ namespace UnityEngine
 			}
 			Time.deltaTime = frameDelta;
 			beforeUpdate?.Invoke();
+			click?.Invoke();
 			Each("Update");
 			foreach (Routine r in routines.ToList())
 			{
